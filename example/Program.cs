@@ -56,7 +56,7 @@ public static class Program {
 
 	static void Show (GameObject shown) {
 		Console.WriteLine(shown.name + " at " + shown.transform.position);
-		foreach (Component c in shown.components.Skip(1)) {
+		foreach (Component c in shown.components.Where(c => !(c is Transform))) {
 			Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", c.GetType().GetFields().Select(f => f.Name + "=" + Text(f.GetValue(c)))));
 		}
 	}

@@ -36,11 +36,8 @@ namespace UnityEngine {
 		// The object itself first, then its children depth first; disabled components count too.
 		public T GetComponentInChildren<T> () {
 			T found = GetComponent<T>();
-			foreach (Transform child in transform.children) {
-				if (found != null) {
-					break;
-				}
-				found = child.gameObject.GetComponentInChildren<T>();
+			for (int i = 0; found == null && i < transform.children.Count; i++) {
+				found = transform.children[i].gameObject.GetComponentInChildren<T>();
 			}
 			return found;
 		}
