@@ -82,7 +82,7 @@ public static class Level {
 		SpiderSkel swim = swimmer.AddComponent<SpiderSkel>();
 		swim.swimForce = 3;
 		swim.swimRight = true;
-		swim.turnBelowSpeed = 0.05f;
+		swim.turnBelowSpeed = 0.5f;
 		swim.spiderAnimator = Body(swimmer).GetComponent<Animator>();
 		Make("wall", 106, 10).AddComponent<Collider2D>().gameObject.AddComponent<SwimmerWall>();
 

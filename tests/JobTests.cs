@@ -62,6 +62,8 @@ public class JobTests : LevelTest {
 		Play("axis p2Horiz 0", "frames 1");
 		Assert.True(anim.GetBool("idle"));
 		Assert.False(anim.GetBool("moveLeft"));
+		Play("axis p2Horiz -1", "axis p2Vert 0", "frames 1", "axis p2Horiz 0", "frames 1");
+		Assert.False(anim.GetBool("moveLeft"));
 	}
 
 	[Fact]
@@ -231,6 +233,8 @@ public class JobTests : LevelTest {
 		Play("touch swimmer wall", "frames 1");
 		Assert.Equal(-3 * 0.02f, body.velocity.x, 4);
 		Assert.Equal(-3 * 0.02f, (float)Get<Animator>("swimmer").parameters["moveDir"], 4);
+		Play("frames 4");
+		Assert.Equal(-5 * 3 * 0.02f, body.velocity.x, 4);
 	}
 
 	[Fact]

@@ -92,7 +92,7 @@ public class PlayerController : MonoBehaviour {
 				upPressed = true;
 			}
 
-			if(leftPressed || rightPressed || upPressed || downPressed){
+			if(walk || leftPressed || rightPressed || upPressed || downPressed){
 				if(walk){
 					DoWalk();
 				}

@@ -30,7 +30,7 @@ public class SpiderSkel : MonoBehaviour {
 
 		Vector2 velocity = rigidbody2D.velocity;
 
-		if(Mathf.Abs(velocity.x) < turnBelowSpeed){
+		if(Mathf.Abs(velocity.x) < turnBelowSpeed && velocity.x * curDir <= 0){
 			curDir *= -1;
 		}
 

@@ -17,7 +17,7 @@ public class VictoryDetector : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other){
 		//player num
 		print ("i got collided");
-		if(other.gameObject.GetComponent<PlayerController>().playerNum == playerNum){
+		if(other.gameObject.tag == "Player" && other.gameObject.GetComponent<PlayerController>().playerNum == playerNum){
 			//whichever one I'm the child of
 			transform.parent.GetComponent<VictoryScript>().playersIn[playerNum] = true;
 			print ("p" + playerNum + " is in");
@@ -26,7 +26,7 @@ public class VictoryDetector : MonoBehaviour {
 	
 	void OnTriggerExit2D(Collider2D other){
 		//player num
-		if(other.gameObject.GetComponent<PlayerController>().playerNum == playerNum){
+		if(other.gameObject.tag == "Player" && other.gameObject.GetComponent<PlayerController>().playerNum == playerNum){
 			//whichever one I'm the child of
 			transform.parent.GetComponent<VictoryScript>().playersIn[playerNum] = false;
 			print ("p" + playerNum + " left");
