@@ -19,8 +19,8 @@ public class VictoryScript : MonoBehaviour {
 	void Update () {
 		if(playersIn[0] && playersIn[1] && !inCountdown){
 
-			GameObject ghost = GameObject.Find("skeleton");
-			GameObject skeleton = GameObject.Find("ghost");
+			GameObject skeleton = GameObject.Find("skeleton");
+			GameObject ghost = GameObject.Find("ghost");
 			skeleton.GetComponent<PlayerController>().frozen = true;
 			ghost.GetComponent<PlayerController>().frozen = true;
 			inCountdown = true;
